@@ -33,9 +33,6 @@ public class GameController : MonoBehaviour
     private void Awake()
     {
         Instance = this;
-        // Awake forces mode 3 (shooting) every time, so Start always runs the shooting branch
-        // whatever mode was picked before this scene loaded.
-        GlobalConstant.Mode = 3;
         // Per-run globals are reset here because static state survives scene reloads; without it a
         // second run would start with the last run's kills, bullets, time and success flag.
         GlobalConstant.isWorngWay = false;
@@ -173,7 +170,7 @@ public class GameController : MonoBehaviour
                 if (!Data.Instance.GetMoneyReceivedOneTime())
                 {
                     Data.Instance.SetMoneyReceivedOneTime(true);
-                    Data.Instance.SetCoins(500);
+                    Data.Instance.SetCoins(Data.Instance.GetCoins() + 500);
                 }
                 // Activates the open-world environment and records it as CompleteScene before the
                 // player spawns into it.

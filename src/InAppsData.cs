@@ -39,6 +39,7 @@ public class InAppsData : MonoBehaviour {
 
 	public static void GoldAddition (int coinsAds)
 	{
+		CoinsAddition(coinsAds);
     }
 
     /// <summary>

@@ -61,7 +61,7 @@ public class InfoItem : MonoBehaviour {
             }
            
             
-            if (nextNode != null)
+            if (nodeCounter.node.nextNode != null)
             {
                 target = nodeCounter.node.nextNode;
             }

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AIVehicle : MonoBehaviour
+{
+    public GameObject LastCamera;
+}

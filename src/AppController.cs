@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AppController : MonoBehaviour
+{
+    public static bool adShowing;
+}

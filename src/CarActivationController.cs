@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CarActivationController : MonoBehaviour
+{
+    public GameObject buyPoint;
+
+    public void ShowBuyPoint()
+    {
+        buyPoint.SetActive(true);
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GetSplashLink : MonoBehaviour
+{
+    public static string mainServerUrl;
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum ItemType
+{
+    Gold,
+    Cash,
+    Pack,
+    UnlockAll,
+    RemoveAds
+}
