@@ -73,10 +73,11 @@ public class MenuTests
         Assert.Equal("300", m.moneyText.text);
         Assert.True(s.sound.musicSource.isPlaying);
         Assert.Equal("MainMenu", s.sound.musicSource.clip.name);
+        m.BtnClick("BtnChaseMode");
         m.BtnClick("btnPlay");
         Assert.Equal((true, false), (m.storePannel.activeSelf, m.mainMenu.activeSelf));
         m.BtnClick("BtnStoreback");
-        Assert.Equal((false, true), (m.storePannel.activeSelf, m.mainMenu.activeSelf));
+        Assert.Equal((false, true, false), (m.storePannel.activeSelf, m.mainMenu.activeSelf, m.chaseModePannel.activeSelf));
         m.BtnClick("btnSetting");
         Assert.Equal((true, false), (m.settingPannel.activeSelf, m.menuStart.activeSelf));
         m.BtnClick("btnBackSetting");
