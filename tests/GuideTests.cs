@@ -28,7 +28,7 @@ public class GuideTests
         t.particle = Child("Particle", go);
         t.mapIcon = go.AddComponent<bl_MiniMapItem>();
         t.mapIcon.icon = Child("Icon", go);
-        t.nextPoint = new[] { Off(name + "Next") };
+        t.nextPoint = new[] { Off(name + "Next"), Off(name + "Next2") };
         t.cars = new[] { new GameObject("ParkedCar").AddComponent<Rigidbody>() };
         t.creatAI = new GameObject("CreateAI").AddComponent<CreateAI>();
         return t;
@@ -85,7 +85,7 @@ public class GuideTests
 
         Touch(points[0].gameObject, p);
         Assert.Equal((700, "700", 1f, 1f), (Data.Instance.GetCoins(), s.ui.panels.money.text, Progress("FIND ALL POINT"), Progress("COMPLETE LEVEL 5")));
-        Assert.True(p.GetComponent<Rigidbody>().isKinematic && GlobalConstant.isguide && g.guidPannel.activeSelf && points[0].nextPoint[0].activeSelf);
+        Assert.True(p.GetComponent<Rigidbody>().isKinematic && GlobalConstant.isguide && g.guidPannel.activeSelf && points[0].nextPoint[1].activeSelf);
         Assert.Equal(0f, p.GetComponent<Animator>().GetFloat("Forward"));
         Assert.Same(g.sentenceList, points[0].sentenceList);
         Assert.Same(points[0].nextPoint[0].transform, s.game.arrowManager.target);
