@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -17,16 +16,12 @@ public class GameScene
 
     public static GameScene Load(int mode = 0, int level = 0)
     {
-        Engine.Reset();
-        foreach (FieldInfo f in typeof(GlobalConstant).GetFields())
-            f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+        Fx.Reset();
         GlobalConstant.Mode = mode;
         GlobalConstant.currentLevel = level;
         GameController.Instance = null;
         AIContoller.manager = null;
-        GameUI.Instance = null;
         SoundManger.Instance = null;
-        AchievementUpdater.instance = null;
         return new GameScene();
     }
 
