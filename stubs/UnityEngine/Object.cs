@@ -52,13 +52,15 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
-            var map = new Dictionary<Object, Object>();
-            GameObject copy = Engine.Clone(source, map, null, null);
-            return (T)map[original];
+            return Copy(original, null, null);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        {
+            return Copy(original, position, rotation);
+        }
+
+        static T Copy<T>(T original, Vector3? position, Quaternion? rotation) where T : Object
         {
             GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
             var map = new Dictionary<Object, Object>();
