@@ -147,7 +147,7 @@ public class MenuScene
     }
 
     // One row of the achievements list, kept out of the scene as a prefab asset.
-    static GameObject AchievementRow()
+    public static GameObject AchievementRow()
     {
         GameObject row = Engine.Prefab(new GameObject("AchievementRow"));
         AchievementItem item = row.AddComponent<AchievementItem>();

@@ -49,15 +49,7 @@ public class GameScene
         AchievementManager am = Root("Achievements").AddComponent<AchievementManager>();
         am.notificationCircle = Child("Badge", am.gameObject);
         am.notificationCircleText = am.notificationCircle.AddComponent<Text>();
-        GameObject row = Engine.Prefab(new GameObject("AchievementRow"));
-        AchievementItem item = row.AddComponent<AchievementItem>();
-        item.image = Child("Icon", row).AddComponent<Image>();
-        item.progressSlider = Child("Bar", row).AddComponent<Image>();
-        item.name = Child("Name", row).AddComponent<Text>();
-        item.Description = Child("Description", row).AddComponent<Text>();
-        item.rewardText = Child("Reward", row).AddComponent<Text>();
-        item.claimBtn = Child("Claim", row, false);
-        am.achivementPrefeb = row;
+        am.achivementPrefeb = MenuScene.AchievementRow();
         am.Achievements = Array.ConvertAll(new[] { "DIE 10 TIME", "FIND ALL POINT", "COMPLETE LEVEL 5", "GO TO FITNESS" },
             n => new Achievement { Name = n, TargetProgress = 10 });
     }
