@@ -12,6 +12,7 @@ public class MenuScene
     public SoundManger sound;
     public AdsIds ads;
     public ObjectSelection selection;
+    public WatchVideoStore store;
     public AchievementManager achievements;
     public GameObject[] panels;
 
@@ -42,6 +43,11 @@ public class MenuScene
             Product("unlock_all", ProductType.NonConsumable, ItemType.UnlockAll)
         };
 
+        // The ad networks' objects, set up in Start once AdsIds.Awake has handed them their ids.
+        s.Root("Lovin").AddComponent<Lovin>();
+        s.Root("AdMob").AddComponent<AdMob>();
+        s.Root("VungleScript").AddComponent<VungleScript>();
+
         GameObject soundObject = s.Root("SoundManger");
         s.sound = soundObject.AddComponent<SoundManger>();
         s.sound.musicSource = soundObject.AddComponent<AudioSource>();
@@ -56,17 +62,9 @@ public class MenuScene
 
         s.Root("MyIAPManager").AddComponent<MyIAPManager>();
 
-        GameObject selectionObject = s.Root("ObjectSelection");
-        s.selection = selectionObject.AddComponent<ObjectSelection>();
-        s.selection.selectionCamera = Child("SelectionCamera", selectionObject).transform;
-        s.selection.moneyText = Child("Money", selectionObject).AddComponent<Text>();
-        s.selection.locks = new[] { Child("Lock0", selectionObject), Child("Lock1", selectionObject), Child("Lock2", selectionObject) };
-        s.selection.packs = new[] { new ObjectSelection.ItemPack { items = new[] { 1, 2 } } };
-
         GameObject canvas = s.Root("Canvas");
         MainMenu m = s.menu = canvas.AddComponent<MainMenu>();
         m.soundManager = s.sound;
-        m.selection = s.selection;
         m.mainMenu = Child("MainMenu", canvas);
         m.menuStart = Child("MenuStart", m.mainMenu);
         m.moneyText = Child("Money", m.mainMenu).AddComponent<Text>();
@@ -86,13 +84,26 @@ public class MenuScene
         m.soundBar.value = 1;
         m.checkBoxImage = new[] { Child("LowCheck", m.settingPannel), Child("MidCheck", m.settingPannel), Child("HighCheck", m.settingPannel) };
         m.storePannel = Child("Store", canvas, false);
+        s.store = m.storePannel.AddComponent<WatchVideoStore>();
+        s.store.money = Child("Money", m.storePannel).AddComponent<Text>();
+        s.store.watch1Coins = 100;
+        s.store.watch2Coins = 200;
+        s.store.watch3Coins = 300;
+        s.store.watch4Coins = 500;
         m.loadingScreen = Child("Loading", canvas, false);
         m.loadingbar = Child("LoadingBar", m.loadingScreen).AddComponent<Image>();
         m.selectionPannel = Child("Selection", canvas, false);
+        GameObject selectionObject = m.selectionPannel;
+        s.selection = m.selection = selectionObject.AddComponent<ObjectSelection>();
+        s.selection.selectionCamera = Child("SelectionCamera", selectionObject).transform;
+        s.selection.moneyText = Child("Money", selectionObject).AddComponent<Text>();
+        s.selection.locks = new[] { Child("Lock0", selectionObject), Child("Lock1", selectionObject), Child("Lock2", selectionObject) };
+        s.selection.packs = new[] { new ObjectSelection.ItemPack { items = new[] { 1, 2 } } };
         m.lostDataPannel = Child("LostData", canvas, false);
 
         m.achivement = Child("Achievements", canvas, false);
-        s.achievements = m.achivement.AddComponent<AchievementManager>();
+        // On the canvas, which is active while the menu shows, so the badge is counted at start.
+        s.achievements = canvas.AddComponent<AchievementManager>();
         s.achievements.achivementPannel = m.achivement;
         s.achievements.money = Child("Money", m.achivement).AddComponent<Text>();
         s.achievements.achivementContainer = Child("Content", m.achivement);

@@ -31,15 +31,13 @@ public class ObjectSelection : MonoBehaviour
         }
     }
 
-    void Start()
+    // Read each time the screen opens, so it shows saved data as it is now (after a data reset too).
+    void OnEnable()
     {
         moneyText.text = Data.Instance.GetCoins() + "";
         for (int i = 0; i < locks.Length; i++)
         {
-            if (Data.Instance.GetItemUnlocked(i))
-            {
-                locks[i].SetActive(false);
-            }
+            locks[i].SetActive(!Data.Instance.GetItemUnlocked(i));
         }
     }
 

@@ -19,6 +19,15 @@ public class WatchVideoStore : MonoBehaviour
         Instance = this;
     }
 
+    /// <summary>
+    /// An offer's button: plays a rewarded video that pays that offer (1 to 4) once watched.
+    /// </summary>
+    public void WatchVideo(int offer)
+    {
+        GlobalConstant.watchVideo = offer;
+        MainMenu.ShowRewardedAd();
+    }
+
     public void Watch1Success()
     {
         AddCoins(watch1Coins);

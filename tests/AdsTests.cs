@@ -19,19 +19,36 @@ public class AdsTests
         s.menu.GetCoins();
         Engine.Frame();
         Assert.Equal((150, "150"), (Data.Instance.GetCoins(), s.menu.moneyText.text));
-        int[] pay = { 1, 20, 300, 4000 };
-        Fx.Add<WatchVideoStore>("WatchVideo", w =>
-        {
-            w.money = w.gameObject.AddComponent<Text>();
-            (w.watch1Coins, w.watch2Coins, w.watch3Coins, w.watch4Coins) = (pay[0], pay[1], pay[2], pay[3]);
-        });
+        s.menu.BtnClick("btnPlay");
+        int[] pay = { 100, 200, 300, 500 };
         for (int i = 1; i <= 4; i++)
         {
             int before = Data.Instance.GetCoins();
-            GlobalConstant.watchVideo = i;
-            MainMenu.ShowRewardedAd();
+            s.store.WatchVideo(i);
             Assert.Equal(before + pay[i - 1], Data.Instance.GetCoins());
+            Assert.Equal(Data.Instance.GetCoins() + "", s.store.money.text);
         }
+    }
+
+    [Fact]
+    public void VungleAdEndsOnALaterFrameAndOnlyARewardedOnePays()
+    {
+        Fx.Reset();
+        Data.Instance.SetCoins(10);
+        Fx.Log(() => Fx.Add<AdsIds>("AdsIds", a => (a.CB_permissionUrl, a.vungleId, a.vunglePlacementId) = ("file:///nonexistent.json", "v", "p")));
+        Fx.Add<VungleScript>("VungleScript");
+        Engine.Frame();
+        var canvas = new GameObject("Canvas");
+        canvas.SetActive(false);
+        canvas.AddComponent<MainMenu>().GetCoins();
+        Assert.Equal((0f, 0f, 10), (Time.timeScale, AudioListener.volume, Data.Instance.GetCoins()));
+        Engine.Frame();
+        Assert.Equal((1f, 1f, 60, false), (Time.timeScale, AudioListener.volume, Data.Instance.GetCoins(), AppController.adShowing));
+        PlayerPrefs.SetInt("AdsShow", 1);
+        Enable(Loc.Pause);
+        Assert.Equal(0f, AudioListener.volume);
+        Engine.Frame();
+        Assert.Equal((1f, 60, true), (AudioListener.volume, Data.Instance.GetCoins(), Vungle.isAdvertAvailable("p")));
     }
 
     [Theory]
@@ -80,6 +97,8 @@ public class AdsTests
         Assert.Same(s.ads.purchaseIDController, MyIAPManager.purchaseIDController);
         Assert.Equal(("admob-interstitial", "vungle-placement", "applovin-sdk-key"), (AdMob.interstitialID, VungleScript.vunglePlacementID, Lovin.sdkKey));
         Assert.True(Advertisement.IsReady());
+        Assert.True(AppLovin.IsIncentInterstitialReady() && AppLovin.HasPreloadedInterstitial() && AdMob.IsInterstitialReady());
+        Assert.True(Vungle.isAdvertAvailable("vungle-placement"));
         Fx.Reset();
         Assert.Contains("Error: CB_Permission: WWW error", Fx.Log(() => Fx.Menu(new Uri(path + ".gone").AbsoluteUri)));
         Assert.False(AdsIds.CB_Promotion);
@@ -113,6 +132,8 @@ public class AdsTests
         }
         if (loaded.Contains('U'))
             Advertisement.Initialize("unity");
+        if (loaded.Contains('V'))
+            Vungle.init("vungle");
         if (loaded.Contains('V'))
             Vungle.loadAd(VungleScript.vunglePlacementID = "vungle");
         Engine.Frame();

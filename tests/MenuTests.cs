@@ -202,11 +202,16 @@ public class MenuTests
     {
         Fx.Reset();
         Data.Instance.SetCoins(500);
+        Data.Instance.SetItemUnlocked(1, true);
         MenuScene s = Fx.Menu();
         MainMenu m = s.menu;
+        m.selectionPannel.SetActive(true);
+        Assert.Equal("500", s.selection.moneyText.text);
+        Assert.Equal(new[] { true, false, true }, Fx.Active(s.selection.locks));
         Transform cam = s.selection.selectionCamera;
         Vector3 start = cam.position;
         cam.position = new Vector3(4, 1, 2);
+        m.selectionPannel.SetActive(false);
         m.lostDataPannel.SetActive(true);
         m.BtnClick("btnNo");
         Assert.Equal((false, true, false), (m.lostDataPannel.activeSelf, m.mainMenu.activeSelf, m.selectionPannel.activeSelf));
@@ -216,6 +221,8 @@ public class MenuTests
         Assert.Equal((false, false, true), (m.lostDataPannel.activeSelf, m.mainMenu.activeSelf, m.selectionPannel.activeSelf));
         Assert.False(PlayerPrefs.HasKey("Coins"));
         Assert.Equal(start, cam.position);
+        Assert.Equal("0", s.selection.moneyText.text);
+        Assert.Equal(new[] { true, true, true }, Fx.Active(s.selection.locks));
     }
 
     [Fact]
@@ -227,16 +234,16 @@ public class MenuTests
         Data.Instance.SetAchievementProgressData("DIE 10 TIME", 10);
         Data.Instance.SetAchievemenClaim("isDIE 10 TIME", true);
         MenuScene s = Fx.Menu();
+        AchievementManager a = s.achievements;
+        Assert.Equal((true, "1"), (a.notificationCircle.activeSelf, a.notificationCircleText.text));
         s.menu.BtnClick("BtnAchivement");
         Engine.Frame();
-        AchievementManager a = s.achievements;
         var rows = a.achivementList;
         Assert.Equal(5, rows.Count);
         Assert.Equal(("FIND ALL POINT", "Find every point of the city.", "200"), (rows[1].name.text, rows[1].Description.text, rows[1].rewardText.text));
         Assert.Same(a.achivementContainer.transform, rows[1].transform.parent);
         Assert.Equal(("Complete", "Incomplete"), (rows[0].image.sprite.name, rows[1].image.sprite.name));
         Assert.Equal(new[] { false, false, false, true, false }, rows.ConvertAll(r => r.claimBtn.activeSelf).ToArray());
-        Assert.Equal((true, "1"), (a.notificationCircle.activeSelf, a.notificationCircleText.text));
         for (int i = 0; i < 5; i++)
         {
             Assert.False(rows[2].claimBtn.activeSelf);
@@ -256,6 +263,9 @@ public class MenuTests
         rows = s.achievements.achivementList;
         Assert.Equal(new[] { false, false, true, false, false }, rows.ConvertAll(r => r.claimBtn.activeSelf).ToArray());
         Assert.Equal("1", s.achievements.notificationCircleText.text);
+        rows[2].ClaimBtn();
+        Engine.Frame();
+        Assert.False(s.achievements.notificationCircle.activeSelf);
     }
 
     [Fact]
