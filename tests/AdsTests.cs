@@ -133,9 +133,10 @@ public class AdsTests
         if (loaded.Contains('U'))
             Advertisement.Initialize("unity");
         if (loaded.Contains('V'))
+        {
             Vungle.init("vungle");
-        if (loaded.Contains('V'))
             Vungle.loadAd(VungleScript.vunglePlacementID = "vungle");
+        }
         Engine.Frame();
     }
 
