@@ -70,6 +70,7 @@ public class AdsIds : MonoBehaviour
             // "false"; bool.Parse throws on anything else.
             CB_Promotion = bool.Parse(itemData["CB_Permission"][0]["Permission"].ToString());
         }
+        www.Dispose();
     }
 
     /// <summary>

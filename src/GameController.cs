@@ -196,7 +196,7 @@ public class GameController : MonoBehaviour
                 Canvas.SetActive(true);
                 playerObj = Instantiate(playerCar[Data.Instance.GetSelectedVehicle()],
                                         stuntModeHandler.playerPos[GlobalConstant.currentLevel].transform.position,
-                                        stuntModeHandler.playerPos[GlobalConstant.currentLevel].transform.localRotation);
+                                        stuntModeHandler.playerPos[GlobalConstant.currentLevel].transform.rotation);
                 MainPlayer = playerObj.transform;
                 carComponents = playerObj.GetComponent<CarComponents>();
                 AIContoller.manager.vehicleCamera.target = MainPlayer;

@@ -154,9 +154,9 @@ public class GuideText : MonoBehaviour
             }
 
            
-			// This condition is false only when all three flags are set, so dialogue runs for
-			// passenger and pickup points too unless all three flags are on.
-			if(!isPassengerPoint || !isPassengerDrop || !isWeaoponPickUpPoint)
+			// Passenger, drop and pickup points are left to the vehicle branch, so dialogue runs
+			// only when none of the three flags is set.
+			if(!isPassengerPoint && !isPassengerDrop && !isWeaoponPickUpPoint)
 			{
 				mapIcon.HideItem ();
 				guidController.btnSkip.SetActive(true);
@@ -170,7 +170,8 @@ public class GuideText : MonoBehaviour
 				GetComponent<SphereCollider>().enabled = false;
 				guidController.sentenceList = sentenceList;
 				guidController.ShowText();
-                other.GetComponent<ArrowManager>().target = nextPoint[0].transform;
+                if (nextPoint != null && nextPoint.Length > 0)
+                    other.GetComponent<ArrowManager>().target = nextPoint[0].transform;
 				if(isMoneyRecieve)
 				{
 					

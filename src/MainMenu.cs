@@ -101,9 +101,10 @@ public class MainMenu : MonoBehaviour {
 			adsimage.GetComponent<Image> ().enabled = false;
 		}
 		moneyText.text = Data.Instance.GetCoins()+"";
-        // The slider drives the global volume every frame, so any volume set elsewhere lasts at
-        // most one frame while this menu runs.
-        AudioListener.volume = soundBar.value;
+        // The slider drives the global volume every frame, except while a Vungle ad has stopped
+        // time: its mute stands until the ad ends.
+        if (Time.timeScale > 0)
+            AudioListener.volume = soundBar.value;
 
 	}
 
@@ -344,11 +345,11 @@ public class MainMenu : MonoBehaviour {
 			shootModePannel.SetActive (false);
 			raceModePannel.SetActive (false);
 			fightModePannel.SetActive (false);
+			stuntModePannel.SetActive (false);
 			soundManager.BtnClickSound ();
 			break;
 		case "BtnStoreback":
-			// The first flag that is set picks the screen to restore. isStunt has no branch, so
-			// when only it is set, only the click sound plays.
+			// The first flag that is set picks the screen to restore.
 			if (ismainMenu) {
 				checkforadsimage = false;
 				mainMenu.SetActive (true);
@@ -404,6 +405,9 @@ public class MainMenu : MonoBehaviour {
 				shootModePannel.SetActive (false);
 				raceModePannel.SetActive (true);
 				fightModePannel.SetActive (false);
+			} else if (isStunt) {
+				storePannel.SetActive (false);
+				stuntModePannel.SetActive (true);
 			}
 			soundManager.BtnClickSound ();
 			break;

@@ -8,6 +8,7 @@ public class activateOBjects : MonoBehaviour
     public Animator man;
     public GameObject Missionfail;
     bool isclapping=false;
+    bool isdetached=false;
     public bool isAlive=true;
     void Start ()
     {
@@ -43,9 +44,10 @@ public class activateOBjects : MonoBehaviour
             isclapping = true;
         }
         // isAlive is cleared from outside. Detached objects get a Rigidbody so they fall under
-        // physics, and the fail popup follows 4 s later.
-        if(!isAlive)
+        // physics, and the fail popup follows 4 s later; isdetached makes this happen only once.
+        if(!isAlive && isdetached==false)
         {
+            isdetached = true;
             for (int i = 0; i < WatermelonObjects.Length; i++)
             {
                 // Destroyed entries test false under Unity's null check and are skipped.

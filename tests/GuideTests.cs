@@ -79,6 +79,7 @@ public class GuideTests
             t.guidController = g;
             t.sentenceList = new[] { "Welcome" };
         }
+        points[1].nextPoint = new GameObject[0];
         s.Show();
         GameObject p = s.game.MainPlayer.gameObject;
         p.GetComponent<Animator>().SetFloat("Forward", 1);
@@ -157,7 +158,7 @@ public class GuideTests
         AIPassenger man = s.Root("Passenger").AddComponent<AIPassenger>();
         man.enabled = false;
         GuideText pick = Point(s, "Pickup");
-        pick.isPassengerPoint = true;
+        pick.isPassengerPoint = pick.isDialoguePoint = true;
         pick.aiPassenger = man;
         GuideText drop = Point(s, "Drop");
         drop.isPassengerDrop = drop.isArrowHide = true;
@@ -170,6 +171,8 @@ public class GuideTests
         body.velocity = new Vector3(0, 0, 9);
         s.Show();
 
+        Touch(pick.gameObject, s.game.MainPlayer.gameObject);
+        Assert.True(pick.mapIcon.icon.activeSelf && pick.GetComponent<SphereCollider>().enabled);
         Touch(pick.gameObject, taxi);
         Assert.True(GlobalConstant.passengerInCar && GlobalConstant.isTagChanged && man.enabled && body.isKinematic && pick.nextPoint[0].activeSelf);
         Assert.Equal((parts.door2nd, parts.sitPoint2, parts.handleTrigger2), (man.doorPoint, man.sitPoint, man.triggerHandle));

@@ -98,6 +98,7 @@ public class MenuTests
     [InlineData("BtnDriveMode", 2, 4)]
     [InlineData("BtnShootMode", 3, 5)]
     [InlineData("BtnRaceMode", 4, 6)]
+    [InlineData("BtnStuntMode", 7, 7)]
     public void StoreBackReturnsToTheModePanel(string button, int mode, int panel)
     {
         Fx.Reset();

@@ -47,6 +47,9 @@ public class MissionTests
         Assert.True(m.WatermelonObjects[0].GetComponent<Rigidbody>() != null && m.WatermelonObjects[0].transform.parent == null && !m.Missionfail.activeSelf);
         Engine.Run(0.06f);
         Assert.True(m.Missionfail.activeSelf);
+        m.Missionfail.SetActive(false);
+        Engine.Run(0.1f);
+        Assert.False(m.Missionfail.activeSelf);
     }
 
     [Fact]

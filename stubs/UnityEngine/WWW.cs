@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW
+    public class WWW : IDisposable
     {
         readonly Task task;
 
@@ -36,6 +36,11 @@ namespace UnityEngine
             {
                 error = e.Message;
             }
+        }
+
+        // The HttpClient is released when the fetch ends, so nothing is left to free here.
+        public void Dispose()
+        {
         }
 
         async Task Fetch(string address)
