@@ -51,7 +51,7 @@ public class AchievementManager : MonoBehaviour {
         {
             // achivementList index i always matches Achievements index i; AchievementUpdater
             // relies on this to find a row by name.
-            GameObject item = (GameObject)Instantiate(achivementPrefeb);
+            GameObject item = Instantiate(achivementPrefeb);
             itemInfo = item.GetComponent<AchievementItem>();
             achivementList.Add(itemInfo);
             itemInfo.name.text = Achievements[i].Name;
