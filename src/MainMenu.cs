@@ -64,8 +64,7 @@ public class MainMenu : MonoBehaviour {
 		// The IAP object is looked up by name, so a GameObject called "MyIAPManager" must exist in
 		// the loaded scenes.
 		inAppScript = GameObject.Find("MyIAPManager").GetComponent<MyIAPManager>();
-		// -1 is SleepTimeout.NeverSleep, which keeps the screen on while in the menu.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
         soundManager.MainMenuSound();
         
 
