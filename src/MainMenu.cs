@@ -420,10 +420,9 @@ public class MainMenu : MonoBehaviour {
         SceneManager.LoadScene("LoadingScene");
     }
 
-    public void MegaRampBtnClick(int level)
+    public void MegaRampBtnClick(int vehicleType)
     {
-        // The argument is stored as vehicleType, not as a level.
-        GlobalConstant.vehicleType = level;
+        GlobalConstant.vehicleType = vehicleType;
         SceneManager.LoadScene("LoadingScene");
     }
 
