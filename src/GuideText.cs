@@ -305,8 +305,8 @@ public class GuideText : MonoBehaviour
         {
            
             // The gun button (zone 2) is only restored when at least one gun has been bought.
-            int[] i = Data.Instance.GetPurchaseGunsList();
-            if (i.Length > 0)
+            int[] purchasedGuns = Data.Instance.GetPurchaseGunsList();
+            if (purchasedGuns.Length > 0)
             {
                 touchControl.touchZones[2].disableGui = false;
                 touchControl.touchZones[2].enableGetButton = true;
