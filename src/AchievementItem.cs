@@ -25,26 +25,21 @@ public class AchievementItem : MonoBehaviour {
     {
         // Start runs after the instantiating code has returned, so targetP is already set. The
         // fill is stored progress divided by target; progress 3 of target 5 gives 0.6.
-        float temp = 1 / targetP;
-        float AchivementCurrentProgressVariable = temp * Data.Instance.GetAchievementProgressData(name.text);
-        progressSlider.fillAmount += AchivementCurrentProgressVariable;
+        progressSlider.fillAmount += 1 / targetP * Data.Instance.GetAchievementProgressData(name.text);
     }
 
     //calculated the Progress bar 
     public void BarProgress()
     {
         // Sets the fill from scratch with the same ratio, e.g. 4 of 5 gives 0.8.
-        float temp = 1 / targetP;
-        float AchivementCurrentProgressVariable = temp * Data.Instance.GetAchievementProgressData(name.text);
-        progressSlider.fillAmount = AchivementCurrentProgressVariable;
+        progressSlider.fillAmount = 1 / targetP * Data.Instance.GetAchievementProgressData(name.text);
     }
     //the claiming for the Achievement Rewords
     public void ClaimBtn()
     {
         // rewardText holds the reward as plain digits written by AchievementManager; int.Parse
         // throws on anything else.
-        int temprewardText = int.Parse(rewardText.text);
-        Data.Instance.SetCoins(temprewardText + Data.Instance.GetCoins());
+        Data.Instance.SetCoins(int.Parse(rewardText.text) + Data.Instance.GetCoins());
         if (GameUI.Instance != null)
         {
             GameUI.Instance.panels.money.text = Data.Instance.GetCoins() + "";
